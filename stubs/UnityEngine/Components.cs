@@ -83,11 +83,5 @@ namespace UnityEngine {
 				if (s.time > s.length) s.playing = false;
 			}
 		}
-
-		internal override Component CopyTo(GameObject to) {
-			var c = (Animation)base.CopyTo(to);
-			c.states = states.ToDictionary(p => p.Key, p => new AnimationState { length = p.Value.length });
-			return c;
-		}
 	}
 }

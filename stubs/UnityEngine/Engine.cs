@@ -157,9 +157,9 @@ namespace UnityEngine {
 		public static void SetResolution(int width, int height, bool fullscreen) { }
 	}
 
-	public enum KeyCode { None, Escape, Menu }
+	public enum KeyCode { Escape, Menu }
 
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+	public enum TouchPhase { Began }
 
 	public struct Touch {
 		public Vector2 position;

@@ -105,7 +105,7 @@ namespace UnityEngine {
 		public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
 		public void SendMessage(string method) { gameObject.SendMessage(method); }
 
-		internal virtual Component CopyTo(GameObject to) {
+		internal Component CopyTo(GameObject to) {
 			var c = (Component)MemberwiseClone();
 			c.gameObject = to;
 			return c;
@@ -120,12 +120,6 @@ namespace UnityEngine {
 		internal bool started;
 
 		public static void print(object message) { Console.WriteLine(message); }
-
-		internal override Component CopyTo(GameObject to) {
-			var c = (MonoBehaviour)base.CopyTo(to);
-			c.started = false;
-			return c;
-		}
 	}
 
 	public class Transform : Component {
