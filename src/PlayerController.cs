@@ -102,11 +102,11 @@ public class PlayerController : MonoBehaviour {
 		float cur = GameObject.Find ("GUI").GetComponent<Power_gauge_bar> ().current_power;
 		// The gauge share picks the animation: above 0.75 the player is winning, below 0.35
 		// losing.
-		float temp = cur / max;
+		float power_ratio = cur / max;
 
-		if (temp > 0.75f) {
+		if (power_ratio > 0.75f) {
 			player_animation.GetComponent<PlayerAnimation>().fight2_ani();
-		} else if (temp < 0.35f) {
+		} else if (power_ratio < 0.35f) {
 			player_animation.GetComponent<PlayerAnimation>().fight3_ani();
 		} else {
 			player_animation.GetComponent<PlayerAnimation>().fight1_ani();

@@ -35,12 +35,12 @@ public class Power_gauge_bar : MonoBehaviour {
 		subway_gauge.transform.localPosition = VectorValueZ (subway_gauge.transform.localPosition, MAX_POWER/2 - subway_power / 2 + center_point);
 	}
 
-	private Vector3 VectorValueX(Vector3 vec ,float xxx){
-		return new Vector3 (xxx, vec.y, vec.z);
+	private Vector3 VectorValueX(Vector3 vec ,float x){
+		return new Vector3 (x, vec.y, vec.z);
 	}
 
-	private Vector3 VectorValueZ(Vector3 vec ,float zzz){
-		return new Vector3 (vec.x, vec.y, zzz);
+	private Vector3 VectorValueZ(Vector3 vec ,float z){
+		return new Vector3 (vec.x, vec.y, z);
 	}
 	
 	/// <summary>

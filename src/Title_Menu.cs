@@ -11,7 +11,7 @@ public class Title_Menu : MonoBehaviour {
 	public GameObject creator_view;
 	public AudioClip button_down_sound;
 
-	private bool check;
+	private bool panel_just_closed;
 	private int hight_score;
 	private float current_time;
 
@@ -31,7 +31,7 @@ public class Title_Menu : MonoBehaviour {
 		hight_score = PlayerPrefs.GetInt("hight_score");
 
 		GameObject.Find("NumberManager").GetComponent<NumberManager_CShap>().SetNumber(hight_score);
-		check = false;
+		panel_just_closed = false;
 
 		current_time = 0;
 	}
@@ -40,10 +40,10 @@ public class Title_Menu : MonoBehaviour {
 	{
 		current_time += Time.deltaTime;
 
-		// Back key presses in the second after a panel closed keep check true, so a held key
-		// closes the panel without also quitting.
+		// Back key presses in the second after a panel closed keep panel_just_closed true, so a
+		// held key closes the panel without also quitting.
 		if(current_time >= 1.0f) {
-			check = false;
+			panel_just_closed = false;
 		}
 
 		//戻るボタン押された時
@@ -56,16 +56,16 @@ public class Title_Menu : MonoBehaviour {
 				// over quitting.
 				Destroy(GameObject.FindGameObjectWithTag("information"));
 				current_time = 0.0f;
-				check = true;
+				panel_just_closed = true;
 			}  
 			//クリエイター情報を表示しているとき
 			else if(GameObject.FindGameObjectWithTag("creator") != null)
 			{
 				Destroy(GameObject.FindGameObjectWithTag("creator"));
 				current_time = 0.0f;
-				check = true;
+				panel_just_closed = true;
 			}
-			else if(check == false)
+			else if(panel_just_closed == false)
 			{
 				// Reached only when no panel is open and none was closed in the last second.
 				Application.Quit();	

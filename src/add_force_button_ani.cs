@@ -6,12 +6,12 @@ public class add_force_button_ani : MonoBehaviour {
 	public Material button_2;
 	public float change_time;
 	private float current_time;
-	private bool check;
+	private bool showing_button_2;
 	private bool stop;
 
 	// Use this for initialization
 	void Start () {
-		check = false;
+		showing_button_2 = false;
 		stop = false;
 	}
 	
@@ -23,13 +23,13 @@ public class add_force_button_ani : MonoBehaviour {
 		if (!stop) {
 			if (current_time >= change_time) {
 				// Alternates the two materials every change_time seconds to make the button blink.
-				if (check) {
+				if (showing_button_2) {
 						renderer.material = button_1;
 				} else {
 						renderer.material = button_2;
 				}
 				current_time = 0;
-				check = !check;
+				showing_button_2 = !showing_button_2;
 			}
 		}
 	}

@@ -102,11 +102,11 @@ public class subway : MonoBehaviour {
 
 								float max = GUIscript.MAX_POWER;
 								float cur = GUIscript.current_power;
-								float temp = cur / max;
+								float power_ratio = cur / max;
 
 								// The horn sounds when the player holds 80% or more of the gauge,
 								// at most once every 3 seconds.
-								if (temp >= 0.8f) {
+								if (power_ratio >= 0.8f) {
 									if(horn_time >= 3f){
 									audio.PlayOneShot (train_horn);
 									horn_time = 0;
