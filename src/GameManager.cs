@@ -166,7 +166,7 @@ public class GameManager : MonoBehaviour {
 
 	public bool isFinish(){
 		// True only for the two end states, letting the train stop its sound after the game ends.
-		return game_state == GAME_STATE.PLAYER_WIN || game_state == GAME_STATE.PLAYER_LOSE ? true : false;
+		return game_state == GAME_STATE.PLAYER_WIN || game_state == GAME_STATE.PLAYER_LOSE;
 	}
 
 }

@@ -155,7 +155,7 @@ public class PlayerController : MonoBehaviour {
 	}
 
 	private bool isTabGesture() {
-		return Input.touchCount > 0 && Input.GetTouch(0).phase == TouchPhase.Began ? true : false;
+		return Input.touchCount > 0 && Input.GetTouch(0).phase == TouchPhase.Began;
 	}
 
 	public void change_state(PLAYER_STATE new_state) {

@@ -130,6 +130,6 @@ public class result_view : MonoBehaviour {
 	}
 
 	private bool isTabGesture() {
-		return Input.touchCount > 0 && Input.GetTouch(0).phase == TouchPhase.Began ? true : false;
+		return Input.touchCount > 0 && Input.GetTouch(0).phase == TouchPhase.Began;
 	}
 }
